@@ -18,6 +18,13 @@ namespace DraroVel
 {
     public partial class DraroVel : Mod
     {
+        public static AudioClip EngineGas;
+        public static AudioClip EngineDiesel;
+        public static AudioClip EngineDieselIdle;
+        public static AudioClip EngineGasIdle;
+        public static AudioClip EngineDieselStartup;
+        public static AudioClip EngineGasStartup;
+
         public override string ID => "DraroVel";
         public override string Name => "Luxury engines";
         public override string Author => "Sam Example and Alex Sample";
