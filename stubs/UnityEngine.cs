@@ -110,7 +110,7 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
-            return new AssetBundle { name = Path.GetFileName(path), assets = File.ReadAllLines(path) };
+            return new AssetBundle { assets = File.ReadAllLines(path) };
         }
 
         public T LoadAsset<T>(string name) where T : Object, new()
