@@ -227,16 +227,16 @@ namespace DraroVel
 
         public override void dbLoad()
         {
-            AssetBundle assetBundle4 = LoadAssets.LoadBundle(this, "sounds");
+            AssetBundle assetBundle = LoadAssets.LoadBundle(this, "sounds");
             // All clips are read before Unload(false), which frees the bundle but keeps the loaded
             // clips alive for the static fields.
-            DraroVel.EngineGas = assetBundle4.LoadAsset<AudioClip>("golf_offlow");
-            DraroVel.EngineDiesel = assetBundle4.LoadAsset<AudioClip>("golf_diesel_2krpmlooop");
-            DraroVel.EngineDieselIdle = assetBundle4.LoadAsset<AudioClip>("golf__diesel_idle");
-            DraroVel.EngineGasIdle = assetBundle4.LoadAsset<AudioClip>("golf__gas_idle");
-            DraroVel.EngineDieselStartup = assetBundle4.LoadAsset<AudioClip>("golf_diesel_startup");
-            DraroVel.EngineGasStartup = assetBundle4.LoadAsset<AudioClip>("golf_gas_startup");
-            assetBundle4.Unload(false);
+            DraroVel.EngineGas = assetBundle.LoadAsset<AudioClip>("golf_offlow");
+            DraroVel.EngineDiesel = assetBundle.LoadAsset<AudioClip>("golf_diesel_2krpmlooop");
+            DraroVel.EngineDieselIdle = assetBundle.LoadAsset<AudioClip>("golf__diesel_idle");
+            DraroVel.EngineGasIdle = assetBundle.LoadAsset<AudioClip>("golf__gas_idle");
+            DraroVel.EngineDieselStartup = assetBundle.LoadAsset<AudioClip>("golf_diesel_startup");
+            DraroVel.EngineGasStartup = assetBundle.LoadAsset<AudioClip>("golf_gas_startup");
+            assetBundle.Unload(false);
             // Components on a prefab are copied onto every object instantiated from it. The checks
             // matter because OnLoad calls dbLoad as well, and a repeat call must not add a second
             // component.
