@@ -9,9 +9,6 @@
 using UnityEngine;
 using TLDLoader;
 using System.Collections.Generic;
-using System;
-using System.Runtime.CompilerServices;
-using System.Security.AccessControl;
 
 
 namespace DraroVel
