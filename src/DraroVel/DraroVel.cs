@@ -38,9 +38,9 @@ namespace DraroVel
             public void Start()
             {
                 {
-                    tosaveitemscript thiscar = null;
-                    base.gameObject.TryGetComponent<tosaveitemscript>(out thiscar);
-                    var carseedForEngineType = new System.Random(thiscar.idInSave * (mainscript.M.seed != 0 ? mainscript.M.seed : thiscar.idInSave));
+                    tosaveitemscript saveItem = null;
+                    base.gameObject.TryGetComponent<tosaveitemscript>(out saveItem);
+                    var carseedForEngineType = new System.Random(saveItem.idInSave * (mainscript.M.seed != 0 ? mainscript.M.seed : saveItem.idInSave));
                 }
                 {
 
@@ -109,10 +109,10 @@ namespace DraroVel
 
             public void Start()
             {
-                tosaveitemscript thiscar = null;
+                tosaveitemscript saveItem = null;
                 {
-                    base.gameObject.TryGetComponent<tosaveitemscript>(out thiscar);
-                    var carseedForEngineType = new System.Random(thiscar.idInSave * (mainscript.M.seed != 0 ? mainscript.M.seed : thiscar.idInSave));
+                    base.gameObject.TryGetComponent<tosaveitemscript>(out saveItem);
+                    var carseedForEngineType = new System.Random(saveItem.idInSave * (mainscript.M.seed != 0 ? mainscript.M.seed : saveItem.idInSave));
                 }
                 {
 
